@@ -26,7 +26,12 @@ namespace CutImage
         public static Bitmap Cut(Bitmap fromImage, Rectangle rectangle)
         {
             var bitmap = new Bitmap(rectangle.Width, rectangle.Height, fromImage.PixelFormat);
-            bitmap.SetResolution(fromImage.HorizontalResolution, fromImage.VerticalResolution);
+            // A bitmap made in memory under Mono has no DPI (0), which SetResolution refuses; the
+            // copy then keeps its own.
+            if (fromImage.HorizontalResolution > 0 && fromImage.VerticalResolution > 0)
+            {
+                bitmap.SetResolution(fromImage.HorizontalResolution, fromImage.VerticalResolution);
+            }
             using (Graphics g = Graphics.FromImage(bitmap))
             {
                 //将位图背景填充为白色
