@@ -473,7 +473,7 @@ namespace CutImage {
                     cms.Items.Clear();
                     lsFrame.ForEach(mFrame => {
                         if (lsSelectRect[mFrame.FrameID].Contains(e.Location)) {
-                            cms.Items.Add(mFrame.FrameName);
+                            cms.Items.Add(mFrame.FrameName).Name = mFrame.FrameID;
                         }
                     });
                     cms.Show(this, e.Location);
@@ -977,9 +977,8 @@ namespace CutImage {
         }
 
         private void CmsSelectedItem(object sender, EventArgs e) {
-            // ToString of a ToolStripItem returns its text, and that text is used as the lookup
-            // key.
-            selectRect(((ToolStripItemClickedEventArgs)e).ClickedItem.ToString());
+            // The item shows the frame's name; its Name holds the FrameID that keys the region.
+            selectRect(((ToolStripItemClickedEventArgs)e).ClickedItem.Name);
         }
     }
 }

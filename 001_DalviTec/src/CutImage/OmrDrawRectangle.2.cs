@@ -162,7 +162,7 @@ namespace CutImage
                     {
                         if (lsSelectRect[mFrame.FrameID].Contains(e.Location))
                         {
-                            cms.Items.Add(mFrame.FrameName);
+                            cms.Items.Add(mFrame.FrameName).Name = mFrame.FrameID;
                         }
                     });
                     cms.Show(this, e.Location);
@@ -680,7 +680,8 @@ namespace CutImage
 
         private void CmsSelectedItem(object sender, EventArgs e)
         {
-            string text = ((ToolStripItemClickedEventArgs)e).ClickedItem.ToString();
+            // The item shows the frame's name; its Name holds the FrameID that keys the region.
+            string text = ((ToolStripItemClickedEventArgs)e).ClickedItem.Name;
             selectRect(text);
         }
 

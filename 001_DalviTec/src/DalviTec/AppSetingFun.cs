@@ -12,6 +12,15 @@ namespace DalviTec
     /// </summary>
     public class AppSetingFun
     {
+        /// <summary>
+        /// The appSettings as the configuration file holds them now. They are read anew each time,
+        /// because under Mono RefreshSection does not reload ConfigurationManager.AppSettings, and
+        /// a value saved by UpdateAppConfig would not be seen.
+        /// </summary>
+        private static KeyValueConfigurationCollection AppSettings
+        {
+            get { return ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None).AppSettings.Settings; }
+        }
 
         /// <summary>
         /// 获取配置文件 适合 只读的appSettings
@@ -19,7 +28,7 @@ namespace DalviTec
         public static List<String> GetListConfig(List<String> lsStr)
         {
             List<String> RetList = new List<string>();
-            foreach (string strAppSet in ConfigurationManager.AppSettings)//遍历appSettings下的所有节点名称；  
+            foreach (string strAppSet in AppSettings.AllKeys)//遍历appSettings下的所有节点名称；  
             {
                 if (!lsStr.Contains(strAppSet))
                 {
@@ -36,11 +45,12 @@ namespace DalviTec
         /// </summary>
         public static String GetAppConfig(String strKey)
         {
-            foreach (string strAppSet in ConfigurationManager.AppSettings)//遍历appSettings下的所有节点名称；  
+            KeyValueConfigurationCollection settings = AppSettings;
+            foreach (string strAppSet in settings.AllKeys)//遍历appSettings下的所有节点名称；  
             {
                 if (strAppSet.Equals(strKey))
                 {
-                    return ConfigurationManager.AppSettings[strKey];
+                    return settings[strKey].Value;
                 }
             }
             return null;
@@ -52,7 +62,7 @@ namespace DalviTec
         public static void UpdateAppConfig(string newKey, string newValue)
         {
             bool isModified = false;
-            foreach (string strAppSet in ConfigurationManager.AppSettings)
+            foreach (string strAppSet in AppSettings.AllKeys)
             {
                 if (strAppSet.Equals(newKey))
                 {

@@ -1,0 +1,76 @@
+using CutImage;
+using DalviTec.Models;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using Xunit;
+
+namespace DalviTec.Tests
+{
+    /// <summary>
+    /// Both region controls on one group at (100, 50) with two columns (offsets 10 and 60) and two
+    /// questions (offsets 10 and 50), an option where each column meets each question.
+    /// </summary>
+    public class ControlTests
+    {
+        private readonly tbObjectiveGrp grp = new tbObjectiveGrp { grpID = "G", grpName = "客观题", X = 100, Y = 50, Width = 200, Height = 100 };
+        private readonly List<tbCols> cols = new List<tbCols> { new tbCols { colID = "C1", X = 10 }, new tbCols { colID = "C2", X = 60 } };
+        private readonly List<tbObjectQuts> quts = new List<tbObjectQuts> { new tbObjectQuts { QuestionsID = "Q1", QuestionsName = "1", Y = 10 }, new tbObjectQuts { QuestionsID = "Q2", QuestionsName = "2", Y = 50 } };
+        private readonly List<tbOption> options = new List<tbOption>();
+
+        public ControlTests()
+        {
+            foreach (tbObjectQuts q in quts)
+            {
+                foreach (tbCols c in cols)
+                {
+                    options.Add(new tbOption { OptionID = q.QuestionsID + c.colID, grpID = "G", colID = c.colID, QuestionsID = q.QuestionsID, isFirst = c.colID == "C1" ? 1 : 0, X = c.X, Y = q.Y, Width = 30, Height = 20 });
+                }
+            }
+        }
+
+        [Fact]
+        public void DrawRectangleAddsOptionsAtTheGroupAndDragMovesColumnAndQuestion()
+        {
+            DrawRectangle draw = new DrawRectangle(new Container()) { Size = new Size(400, 300) };
+            draw.lsObjectiveGrp.Add(grp);
+            draw.lsCols = cols;
+            draw.lsObjectQuts = quts;
+            draw.lsOption = options;
+            draw.AddRect();
+            AssertAddedAndDragged(draw, draw.lsSelectRect);
+        }
+
+        [Fact]
+        public void OmrDrawRectangleAddsOptionsAtTheGroupAndDragMovesColumnAndQuestion()
+        {
+            OmrDrawRectangle omr = new OmrDrawRectangle(new Container()) { Size = new Size(400, 300) };
+            omr.lsObjectiveGrp.Add(grp);
+            omr.lsCols = cols;
+            omr.lsObjectQuts = quts;
+            omr.lsOption = options;
+            omr.AddRect(new Point(0, 0));
+            AssertAddedAndDragged(omr, omr.lsSelectRect);
+        }
+
+        /// <summary>
+        /// Drags option Q1C1 by (20, 10): the rest of its column follows in X, the rest of its
+        /// question in Y, and the models hold the new offsets from the group.
+        /// </summary>
+        private void AssertAddedAndDragged(System.Windows.Forms.Control control, Dictionary<string, Rectangle> regions)
+        {
+            Assert.Equal(new Rectangle(100, 50, 200, 100), regions["G"]);
+            Assert.Equal(new Rectangle(110, 60, 30, 20), regions["Q1C1"]);
+            Assert.Equal(new Rectangle(160, 100, 30, 20), regions["Q2C2"]);
+
+            Helpers.Drag(control, new Point(115, 65), new Point(135, 75));
+
+            Assert.Equal(new Rectangle(130, 70, 30, 20), regions["Q1C1"]);
+            Assert.Equal(130, regions["Q2C1"].X);
+            Assert.Equal(70, regions["Q1C2"].Y);
+            Assert.Equal(30, cols[0].X);
+            Assert.Equal(20, quts[0].Y);
+            Assert.Equal(new Point(30, 20), new Point(options[0].X, options[0].Y));
+        }
+    }
+}
