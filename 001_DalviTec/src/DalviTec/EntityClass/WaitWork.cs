@@ -30,10 +30,13 @@ namespace DalviTec.EntityClass
             return worker;
         }
 
+        /// <summary>
+        /// The window's loop polls for the cancel itself: a Timer on a second UI thread does not
+        /// tick under Mono.
+        /// </summary>
         private static void ShowWait(BackgroundWorker worker, string text)
         {
             using (Form frmWait = new Form())
-            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer())
             {
                 frmWait.FormBorderStyle = FormBorderStyle.None;
                 frmWait.StartPosition = FormStartPosition.CenterScreen;
@@ -49,16 +52,13 @@ namespace DalviTec.EntityClass
                     Font = new Font("微软雅黑", 12F),
                     BorderStyle = BorderStyle.FixedSingle
                 });
-                timer.Interval = 50;
-                timer.Tick += (s, a) =>
+                frmWait.Show();
+                while (!worker.CancellationPending)
                 {
-                    if (worker.CancellationPending)
-                    {
-                        frmWait.Close();
-                    }
-                };
-                timer.Start();
-                Application.Run(frmWait);
+                    Application.DoEvents();
+                    Thread.Sleep(30);
+                }
+                frmWait.Close();
             }
         }
     }

@@ -34,8 +34,10 @@ namespace DalviTec.Forms
             XfrmLogin login = new XfrmLogin();
             if (login.ShowDialog() != DialogResult.OK)
             {
-                this.Close();
-                return;
+                // Without a login the program ends. Under Mono, Application.Exit called inside the
+                // login window would leave this window's message loop running, so the process ends
+                // here.
+                Environment.Exit(0);
             }
             string roles = UserImp.GetModuleTreeByUserId(login.userToken);
             try
@@ -108,7 +110,7 @@ namespace DalviTec.Forms
             drawRect.Cursor = Cursors.Cross;
         }
 
-        private void btnOMR_Click(object sender, EventArgs e)
+        private void btnOMR_CheckedChanged(object sender, EventArgs e)
         {
             drawRect.flag = btnOMR.Checked ? "OMR" : "TPL";
         }
