@@ -3,6 +3,8 @@ using DalviTec.Models;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Reflection;
+using System.Windows.Forms;
 using Xunit;
 
 namespace DalviTec.Tests
@@ -54,10 +56,43 @@ namespace DalviTec.Tests
         }
 
         /// <summary>
+        /// The right-click menu lists the frames under the pointer by name; picking one selects
+        /// its region.
+        /// </summary>
+        [Fact]
+        public void PickingAFrameInTheMenuSelectsItsRegion()
+        {
+            Helpers.OnSta(() =>
+            {
+                using (Form form = new Form())
+                {
+                    DrawRectangle draw = new DrawRectangle(new Container()) { Size = new Size(400, 300) };
+                    OmrDrawRectangle omr = new OmrDrawRectangle(new Container()) { Size = new Size(400, 300) };
+                    form.Controls.Add(draw);
+                    form.Controls.Add(omr);
+                    form.Show();
+                    foreach (PictureBox control in new PictureBox[] { draw, omr })
+                    {
+                        tbFrame frame = new tbFrame { FrameID = "F1", FrameName = "考号" };
+                        Dictionary<string, Rectangle> regions = control is DrawRectangle ? draw.lsSelectRect : omr.lsSelectRect;
+                        (control is DrawRectangle ? draw.lsFrame : omr.lsFrame).Add(frame);
+                        regions.Add("F1", new Rectangle(20, 20, 100, 50));
+                        Helpers.Mouse(control, "OnMouseUp", MouseButtons.Right, 50, 40);
+                        ContextMenuStrip cms = (ContextMenuStrip)control.GetType().GetField("cms", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
+                        Assert.Equal("考号", cms.Items[0].Text);
+                        typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cms, new object[] { new ToolStripItemClickedEventArgs(cms.Items[0]) });
+                        Assert.Equal("F1", control is DrawRectangle ? draw.strGUID : omr.strGUID);
+                        cms.Close();
+                    }
+                }
+            });
+        }
+
+        /// <summary>
         /// Drags option Q1C1 by (20, 10): the rest of its column follows in X, the rest of its
         /// question in Y, and the models hold the new offsets from the group.
         /// </summary>
-        private void AssertAddedAndDragged(System.Windows.Forms.Control control, Dictionary<string, Rectangle> regions)
+        private void AssertAddedAndDragged(Control control, Dictionary<string, Rectangle> regions)
         {
             Assert.Equal(new Rectangle(100, 50, 200, 100), regions["G"]);
             Assert.Equal(new Rectangle(110, 60, 30, 20), regions["Q1C1"]);
