@@ -4,7 +4,6 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using ImagingLibraries;
 
 namespace AForge
@@ -64,7 +63,7 @@ namespace AForge.Imaging.Filters
 
         public Bitmap Apply(Bitmap image)
         {
-            return GrayPixels.Write(GrayPixels.Read(image, cr, cg, cb), image.Width, image.Height);
+            return Pixels.WriteGray(Pixels.ReadGray(image, cr, cg, cb), image.Width, image.Height);
         }
     }
 
@@ -81,7 +80,7 @@ namespace AForge.Imaging.Filters
                 throw new AForge.Imaging.UnsupportedImageFormatException("The Sobel filter takes gray images only.");
             }
             int w = image.Width, h = image.Height;
-            byte[] src = GrayPixels.Read(image);
+            byte[] src = Pixels.ReadGray(image);
             byte[] dst = new byte[w * h];
             for (int y = 1; y < h - 1; y++)
             {
@@ -93,7 +92,7 @@ namespace AForge.Imaging.Filters
                     dst[i] = (byte)Math.Min(255, Math.Abs(gx) + Math.Abs(gy));
                 }
             }
-            return GrayPixels.Write(dst, w, h);
+            return Pixels.WriteGray(dst, w, h);
         }
     }
 
@@ -113,29 +112,21 @@ namespace AForge.Imaging.Filters
             int w = image.Width, h = image.Height;
             if (image.PixelFormat == PixelFormat.Format8bppIndexed)
             {
-                byte[] gray = GrayPixels.Read(image);
+                byte[] gray = Pixels.ReadGray(image);
                 for (int i = 0; i < gray.Length; i++)
                 {
                     gray[i] = Stretch(gray[i], InGreen);
                 }
-                return GrayPixels.Write(gray, w, h);
+                return Pixels.WriteGray(gray, w, h);
             }
-            Bitmap result = new Bitmap(image);
-            BitmapData data = result.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadWrite, PixelFormat.Format32bppArgb);
-            byte[] bgra = new byte[data.Stride * h];
-            Marshal.Copy(data.Scan0, bgra, 0, bgra.Length);
-            for (int y = 0; y < h; y++)
+            byte[] bgra = Pixels.ReadRows(image, PixelFormat.Format32bppArgb, 4);
+            for (int i = 0; i < bgra.Length; i += 4)
             {
-                for (int i = y * data.Stride; i < y * data.Stride + w * 4; i += 4)
-                {
-                    bgra[i] = Stretch(bgra[i], InBlue);
-                    bgra[i + 1] = Stretch(bgra[i + 1], InGreen);
-                    bgra[i + 2] = Stretch(bgra[i + 2], InRed);
-                }
+                bgra[i] = Stretch(bgra[i], InBlue);
+                bgra[i + 1] = Stretch(bgra[i + 1], InGreen);
+                bgra[i + 2] = Stretch(bgra[i + 2], InRed);
             }
-            Marshal.Copy(bgra, 0, data.Scan0, bgra.Length);
-            result.UnlockBits(data);
-            return result;
+            return Pixels.WriteRows(new Bitmap(w, h, PixelFormat.Format32bppArgb), bgra, 4);
         }
 
         private static byte Stretch(int v, IntRange range)

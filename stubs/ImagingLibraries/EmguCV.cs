@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using Emgu.CV.CvEnum;
 using Emgu.CV.Structure;
 using Emgu.CV.Util;
@@ -85,22 +84,13 @@ namespace Emgu.CV
         {
             if (Channels == 1)
             {
-                Data = GrayPixels.Read(bitmap);
+                Data = Pixels.ReadGray(bitmap);
                 return;
             }
-            using (Bitmap argb = new Bitmap(bitmap))
+            byte[] bgra = Pixels.ReadRows(bitmap, PixelFormat.Format32bppArgb, 4);
+            for (int i = 0; i < Width * Height; i++)
             {
-                BitmapData data = argb.LockBits(new Rectangle(0, 0, Width, Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
-                byte[] row = new byte[Width * 4];
-                for (int y = 0; y < Height; y++)
-                {
-                    Marshal.Copy(data.Scan0 + y * data.Stride, row, 0, row.Length);
-                    for (int x = 0; x < Width; x++)
-                    {
-                        Array.Copy(row, x * 4, Data, (y * Width + x) * 3, 3);
-                    }
-                }
-                argb.UnlockBits(data);
+                Array.Copy(bgra, i * 4, Data, i * 3, 3);
             }
         }
 
@@ -319,7 +309,7 @@ namespace Emgu.CV
                 int after = steps.Count > 0 ? steps[i % steps.Count] : -1;
                 if (before != after || points.Count == 1) turns.Add(points[i]);
             }
-            return turns.Count > 0 ? turns : points;
+            return turns;
         }
 
         /// <summary>

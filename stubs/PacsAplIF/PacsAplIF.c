@@ -227,15 +227,24 @@ static int keep_image(const struct dirent *d)
     return is_image(d->d_name);
 }
 
+/* Lists the feeder folder's image files in name order: their count, or -1 when the folder is not
+ * set or not there. */
+static int list_feeder(const char **folder, struct dirent ***list)
+{
+    *folder = getenv("PACSAPLIF_FEEDER");
+    *list = NULL;
+    return *folder ? scandir(*folder, list, keep_image, by_name) : -1;
+}
+
 /* Feeds every image file of the feeder folder through the page-end callback. */
 static int feed(int *err)
 {
     if (closed(err)) return -1;
     if (!g_selected) return fail(err, ERR_NO_SCANNER);
     if (!g_callback) return fail(err, ERR_NO_CALLBACK);
-    const char *folder = getenv("PACSAPLIF_FEEDER");
-    struct dirent **list = NULL;
-    int n = folder ? scandir(folder, &list, keep_image, by_name) : -1;
+    const char *folder;
+    struct dirent **list;
+    int n = list_feeder(&folder, &list);
     if (n <= 0) {
         free(list);
         return fail(err, ERR_NO_PAPER);
@@ -301,9 +310,9 @@ EXPORT int AplIFGetWarning(int *err)
 EXPORT int AplIFCheckADFPaper(int *err)
 {
     if (closed(err)) return -1;
-    const char *folder = getenv("PACSAPLIF_FEEDER");
-    struct dirent **list = NULL;
-    int n = folder ? scandir(folder, &list, keep_image, by_name) : -1;
+    const char *folder;
+    struct dirent **list;
+    int n = list_feeder(&folder, &list);
     for (int i = 0; i < n; i++) free(list[i]);
     free(list);
     ok(err);
