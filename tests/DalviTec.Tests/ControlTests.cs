@@ -57,7 +57,8 @@ namespace DalviTec.Tests
 
         /// <summary>
         /// The right-click menu lists the frames under the pointer by name; picking one selects
-        /// its region.
+        /// its region. DrawRectangle shows the sheet at zoom 2, so the click lands inside the
+        /// region as drawn, (40, 40) to (240, 140), and outside its image coordinates.
         /// </summary>
         [Fact]
         public void PickingAFrameInTheMenuSelectsItsRegion()
@@ -66,7 +67,7 @@ namespace DalviTec.Tests
             {
                 using (Form form = new Form())
                 {
-                    DrawRectangle draw = new DrawRectangle(new Container()) { Size = new Size(400, 300) };
+                    DrawRectangle draw = new DrawRectangle(new Container()) { Size = new Size(400, 300), initZoom = 2 };
                     OmrDrawRectangle omr = new OmrDrawRectangle(new Container()) { Size = new Size(400, 300) };
                     form.Controls.Add(draw);
                     form.Controls.Add(omr);
@@ -77,7 +78,8 @@ namespace DalviTec.Tests
                         Dictionary<string, Rectangle> regions = control is DrawRectangle ? draw.lsSelectRect : omr.lsSelectRect;
                         (control is DrawRectangle ? draw.lsFrame : omr.lsFrame).Add(frame);
                         regions.Add("F1", new Rectangle(20, 20, 100, 50));
-                        Helpers.Mouse(control, "OnMouseUp", MouseButtons.Right, 50, 40);
+                        int zoom = control is DrawRectangle ? 2 : 1;
+                        Helpers.Mouse(control, "OnMouseUp", MouseButtons.Right, 50 * zoom, 40 * zoom);
                         ContextMenuStrip cms = (ContextMenuStrip)control.GetType().GetField("cms", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
                         Assert.Equal("考号", cms.Items[0].Text);
                         typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cms, new object[] { new ToolStripItemClickedEventArgs(cms.Items[0]) });

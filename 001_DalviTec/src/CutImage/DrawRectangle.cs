@@ -468,11 +468,12 @@ namespace CutImage {
                 if (Cursor == Cursors.Cross) {
                     Cursor = Cursors.Default;
                 } else {
-                    // The menu lists the name of every frame whose region contains the click.
-                    // Every frame needs an entry in lsSelectRect, or the indexer throws.
+                    // The menu lists the name of every frame whose region contains the click,
+                    // the click divided by initZoom into image coordinates. Every frame needs an
+                    // entry in lsSelectRect, or the indexer throws.
                     cms.Items.Clear();
                     lsFrame.ForEach(mFrame => {
-                        if (lsSelectRect[mFrame.FrameID].Contains(e.Location)) {
+                        if (lsSelectRect[mFrame.FrameID].Contains((int)(e.X / initZoom), (int)(e.Y / initZoom))) {
                             cms.Items.Add(mFrame.FrameName).Name = mFrame.FrameID;
                         }
                     });
