@@ -96,7 +96,7 @@ namespace Lorvolin.Scanner.Toolkit
 		{
 			try
 			{
-				if(userCallBack != null)
+				if(!useEvent && userCallBack != null)
 				{
 					// Call client's callback procedure.
 					if(userCallBack(ref PageInf) < 0){
@@ -132,6 +132,7 @@ namespace Lorvolin.Scanner.Toolkit
 			// Cleared so that an exception left over from an earlier scan is not rethrown by this
 			// one.
 			ScanExcpt = null;
+			this.useEvent = useEvent;
 
 			internalCallBack = null;
 			// A new delegate bound to this instance, so pages are reported to the control that
@@ -215,11 +216,14 @@ namespace Lorvolin.Scanner.Toolkit
 		/// </summary>
 		private static PageEndCallBack internalCallBack = null;
 		/// <summary>
-		/// Set by EntryEventFunc. While it is non-null, PageEndProc calls it instead of raising
-		/// PageEnd. Nothing in this class clears it, so once set it takes precedence for all later
-		/// scans.
+		/// Set by EntryEventFunc. In a scan started with useEvent false, PageEndProc calls it instead
+		/// of raising PageEnd. Nothing in this class clears it, so it serves all such later scans.
 		/// </summary>
 		private static PageEndCallBack userCallBack = null;
+		/// <summary>
+		/// useEvent of the scan in progress: true raises PageEnd for each page.
+		/// </summary>
+		private bool useEvent = true;
 		private Exception ScanExcpt = null;
 
 		public int EntryEventFunc(PageEndCallBack CallBackProc, IntPtr reserve, out int err)
@@ -301,6 +305,7 @@ namespace Lorvolin.Scanner.Toolkit
 			// Same sequence as ScanExec: clear the stored exception, register the callback, scan,
 			// then rethrow.
 			ScanExcpt = null;
+			this.useEvent = useEvent;
 
 			internalCallBack = null;
 			internalCallBack = new PageEndCallBack(this.PageEndProc);

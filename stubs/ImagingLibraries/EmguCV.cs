@@ -51,7 +51,7 @@ namespace Emgu.CV.Util
         internal Point[] Points { get; }
     }
 
-    public class VectorOfVectorOfPoint
+    public class VectorOfVectorOfPoint : IDisposable
     {
         private readonly List<VectorOfPoint> items = new List<VectorOfPoint>();
 
@@ -62,6 +62,8 @@ namespace Emgu.CV.Util
         internal void Clear() => items.Clear();
 
         internal void Push(VectorOfPoint item) => items.Add(item);
+
+        public void Dispose() => items.Clear();
     }
 }
 

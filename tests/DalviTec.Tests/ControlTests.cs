@@ -31,16 +31,20 @@ namespace DalviTec.Tests
             }
         }
 
+        /// <summary>
+        /// DrawRectangle shows the sheet at zoom 2, so the drag is made at twice the image
+        /// coordinates.
+        /// </summary>
         [Fact]
         public void DrawRectangleAddsOptionsAtTheGroupAndDragMovesColumnAndQuestion()
         {
-            DrawRectangle draw = new DrawRectangle(new Container()) { Size = new Size(400, 300) };
+            DrawRectangle draw = new DrawRectangle(new Container()) { Size = new Size(800, 600), initZoom = 2 };
             draw.lsObjectiveGrp.Add(grp);
             draw.lsCols = cols;
             draw.lsObjectQuts = quts;
             draw.lsOption = options;
             draw.AddRect();
-            AssertAddedAndDragged(draw, draw.lsSelectRect);
+            AssertAddedAndDragged(draw, draw.lsSelectRect, 2);
         }
 
         [Fact]
@@ -52,13 +56,14 @@ namespace DalviTec.Tests
             omr.lsObjectQuts = quts;
             omr.lsOption = options;
             omr.AddRect(new Point(0, 0));
-            AssertAddedAndDragged(omr, omr.lsSelectRect);
+            AssertAddedAndDragged(omr, omr.lsSelectRect, 1);
         }
 
         /// <summary>
         /// The right-click menu lists the frames under the pointer by name; picking one selects
-        /// its region. DrawRectangle shows the sheet at zoom 2, so the click lands inside the
-        /// region as drawn, (40, 40) to (240, 140), and outside its image coordinates.
+        /// its region, which a drag then moves. DrawRectangle shows the sheet at zoom 2, so the
+        /// click lands inside the region as drawn, (40, 40) to (240, 140), and outside its image
+        /// coordinates.
         /// </summary>
         [Fact]
         public void PickingAFrameInTheMenuSelectsItsRegion()
@@ -85,26 +90,68 @@ namespace DalviTec.Tests
                         typeof(ToolStrip).GetMethod("OnItemClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cms, new object[] { new ToolStripItemClickedEventArgs(cms.Items[0]) });
                         Assert.Equal("F1", control is DrawRectangle ? draw.strGUID : omr.strGUID);
                         cms.Close();
+                        Helpers.Mouse(control, "OnMouseMove", MouseButtons.None, 50 * zoom, 40 * zoom);
+                        Helpers.Drag(control, new Point(50 * zoom, 40 * zoom), new Point(60 * zoom, 45 * zoom));
+                        Assert.Equal(new Rectangle(30, 25, 100, 50), regions["F1"]);
                     }
                 }
             });
         }
 
         /// <summary>
-        /// Drags option Q1C1 by (20, 10): the rest of its column follows in X, the rest of its
-        /// question in Y, and the models hold the new offsets from the group.
+        /// An arrow key moves the selected region one pixel, and a drag goes on from there.
         /// </summary>
-        private void AssertAddedAndDragged(Control control, Dictionary<string, Rectangle> regions)
+        [Fact]
+        public void DrawRectangleArrowKeyMovesTheStoredRegion()
+        {
+            DrawRectangle draw = new DrawRectangle(new Container()) { Size = new Size(400, 300), initZoom = 2 };
+            draw.lsSelectRect.Add("F1", new Rectangle(20, 20, 100, 50));
+            Helpers.Mouse(draw, "OnMouseDown", MouseButtons.Left, 100, 80);
+            Helpers.Mouse(draw, "OnMouseUp", MouseButtons.Left, 100, 80);
+            typeof(DrawRectangle).GetMethod("OnPreviewKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(draw, new object[] { new PreviewKeyDownEventArgs(Keys.Right) });
+            Assert.Equal(new Rectangle(21, 20, 100, 50), draw.lsSelectRect["F1"]);
+            Helpers.Drag(draw, new Point(100, 80), new Point(120, 90));
+            Assert.Equal(new Rectangle(31, 25, 100, 50), draw.lsSelectRect["F1"]);
+        }
+
+        /// <summary>
+        /// In OMR mode a box drawn over the marks gives a candidate region a mark; a box drawn
+        /// from beyond the image's edge is dropped.
+        /// </summary>
+        [Fact]
+        public void DrawRectangleOmrModeFindsTheMarksInTheBoxAndDropsABoxOffTheImage()
+        {
+            DrawRectangle draw = new DrawRectangle(new Container()) { Size = new Size(500, 400), flag = "OMR" };
+            draw.Image = Helpers.Grid(300, 200, new[] { 40, 100, 160 }, new[] { 30, 80 }, new Size(30, 22));
+            foreach (Rectangle box in new[] { new Rectangle(10, 10, 280, 180), new Rectangle(350, 250, 100, 100) })
+            {
+                string id = "F" + box.X;
+                draw.lsFrame.Add(new tbFrame { FrameID = id, FrameName = id });
+                draw.strGUID = id;
+                draw.isDraw = true;
+                draw.Cursor = Cursors.Cross;
+                Helpers.Drag(draw, box.Location, new Point(box.Right, box.Bottom));
+                Assert.Equal(6, draw.lsTempRect.Count);
+            }
+        }
+
+        /// <summary>
+        /// Drags option Q1C1 by (20, 10) image pixels: the rest of its column follows in X, the
+        /// rest of its question in Y, the other option of the group shifts with it, and the models
+        /// hold the new offsets from the group.
+        /// </summary>
+        private void AssertAddedAndDragged(Control control, Dictionary<string, Rectangle> regions, int zoom)
         {
             Assert.Equal(new Rectangle(100, 50, 200, 100), regions["G"]);
             Assert.Equal(new Rectangle(110, 60, 30, 20), regions["Q1C1"]);
             Assert.Equal(new Rectangle(160, 100, 30, 20), regions["Q2C2"]);
 
-            Helpers.Drag(control, new Point(115, 65), new Point(135, 75));
+            Helpers.Drag(control, new Point(115 * zoom, 65 * zoom), new Point(135 * zoom, 75 * zoom));
 
             Assert.Equal(new Rectangle(130, 70, 30, 20), regions["Q1C1"]);
             Assert.Equal(130, regions["Q2C1"].X);
             Assert.Equal(70, regions["Q1C2"].Y);
+            Assert.Equal(new Point(180, 110), regions["Q2C2"].Location);
             Assert.Equal(30, cols[0].X);
             Assert.Equal(20, quts[0].Y);
             Assert.Equal(new Point(30, 20), new Point(options[0].X, options[0].Y));

@@ -95,16 +95,18 @@ namespace DalviTec.Tests
 
         /// <summary>
         /// The callback stays set for the rest of the process, so this runs in a domain of its own.
+        /// A scan without events goes to the callback, which ends it at the second page; a scan
+        /// with events raises PageEnd for all three pages.
         /// </summary>
         [Fact]
-        public void EntryEventFuncCallbackReplacesPageEndAndEndsTheScanBelowZero()
+        public void EntryEventFuncCallbackServesScansWithoutEventsAndEndsTheScanBelowZero()
         {
             AppDomain domain = AppDomain.CreateDomain("callback", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 domain.DoCallBack(ScanWithCallback);
                 Assert.Equal(2, (int)domain.GetData("calls"));
-                Assert.Equal(0, (int)domain.GetData("raised"));
+                Assert.Equal(3, (int)domain.GetData("raised"));
             }
             finally
             {
@@ -120,6 +122,7 @@ namespace DalviTec.Tests
                 scan.InitInstance("Tests", IntPtr.Zero, 0, out err);
                 scan.PageEnd += (sender, e) => raised++;
                 scan.EntryEventFunc((ref ScanPageinfo info) => ++calls == 2 ? -1 : 0, IntPtr.Zero, out err);
+                scan.ScanExec(null, null, 0, false, out err);
                 scan.ScanExec(null, null, 0, true, out err);
                 scan.ExitInstance(out err);
             }

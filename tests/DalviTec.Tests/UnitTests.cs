@@ -20,9 +20,9 @@ namespace DalviTec.Tests
         [Fact]
         public void MyDateSorterOrdersNumbersByValueAndShorterFirst()
         {
-            List<string> names = new List<string> { "page10", "a1b", "page2", "a1" };
+            List<string> names = new List<string> { "page10", "a1b", "page2", "a1", "scan20261213101500", "scan20261213093000" };
             names.Sort(new MyDateSorter().Compare);
-            Assert.Equal(new[] { "a1", "a1b", "page2", "page10" }, names);
+            Assert.Equal(new[] { "a1", "a1b", "page2", "page10", "scan20261213093000", "scan20261213101500" }, names);
         }
 
         [Fact]

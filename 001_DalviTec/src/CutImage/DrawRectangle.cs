@@ -254,8 +254,8 @@ namespace CutImage {
             base.OnMouseWheel(e);
         }
         /// <summary>
-        /// Arrow keys move the selection one image pixel. They write the field directly, so the
-        /// setter's grip recalculation does not run.
+        /// Arrow keys move the selection one image pixel. The stored region, the grips and the
+        /// bounds a drag starts from follow it.
         /// </summary>
         protected override void OnPreviewKeyDown(PreviewKeyDownEventArgs e) {
             base.OnPreviewKeyDown(e);
@@ -273,6 +273,11 @@ namespace CutImage {
                     case Keys.Right:
                         this._selectRect.Location = new System.Drawing.Point(SelectRect.X + 1, SelectRect.Y);
                         break;
+                }
+                if (RectHelper.isAdded(lsSelectRect, _strGUID)) {
+                    lsSelectRect[_strGUID] = _selectRect;
+                    SelectRect = _selectRect;
+                    _selectImageBounds = new Rectangle((int)(_selectRect.X * initZoom), (int)(_selectRect.Y * initZoom), (int)(_selectRect.Width * initZoom), (int)(_selectRect.Height * initZoom));
                 }
                 Invalidate();
             }
@@ -390,6 +395,8 @@ namespace CutImage {
                                 _image.Dispose();
                                 frmOMR.image = _rectImage;
                                 frmOMR.ShowDialog();
+                                frmOMR.Dispose();
+                                _rectImage.Dispose();
                                 break;
                             case 5:
                                 frmObjective frmRead = new frmObjective();
@@ -399,6 +406,8 @@ namespace CutImage {
                                 _image5.Dispose();
                                 frmRead.image = _rectImage5;
                                 frmRead.ShowDialog();
+                                frmRead.Dispose();
+                                _rectImage5.Dispose();
                                 break;
                             case 7:
                                 frmChooseDo frmBox = new frmChooseDo();
@@ -408,6 +417,8 @@ namespace CutImage {
                                 _image4.Dispose();
                                 frmBox.image = _rectImage4;
                                 frmBox.ShowDialog();
+                                frmBox.Dispose();
+                                _rectImage4.Dispose();
                                 break;
                         }
                     }
@@ -431,15 +442,17 @@ namespace CutImage {
                         if ((_selectRect.Y + _selectRect.Height) > Image.Size.Height) {
                             _selectRect.Height = Image.Size.Height - _selectRect.Y;
                         }
-                        // A box drawn entirely outside the image clamps to zero width or height
-                        // and is dropped here.
-                        if (_selectRect.Width.Equals(0) || _selectRect.Height.Equals(0)) {
+                        // A box drawn from outside the image clamps to zero or less width or
+                        // height and is dropped here.
+                        if (_selectRect.Width <= 0 || _selectRect.Height <= 0) {
+                            _image.Dispose();
                             return;
                         }
                         Bitmap _rectImage = RectHelper.Cut(_image, _selectRect);
                         _image.Dispose();
                         // 抓取框內圖片的最小範圍
                         PicHelper.FindBundingBox(_rectImage, out _size, out _lsX, out _lsY);
+                        _rectImage.Dispose();
                         lsY.ForEach(y => {
                             lsX.ForEach(x => {
                                 Rectangle rec = new Rectangle(x + _selectRect.X, y + _selectRect.Y, this.size.Width, this.size.Height);
@@ -491,12 +504,10 @@ namespace CutImage {
             g.SmoothingMode = SmoothingMode.AntiAlias;
             if (SelectRect.Width != 0 && SelectRect.Height != 0) {
                 Rectangle rect = SelectRect;
-                if (!isDraw) {
-                    rect.X = (int)(SelectRect.X * initZoom);
-                    rect.Y = (int)(SelectRect.Y * initZoom);
-                    rect.Width = (int)(SelectRect.Width * initZoom);
-                    rect.Height = (int)(SelectRect.Height * initZoom);
-                }
+                rect.X = (int)(SelectRect.X * initZoom);
+                rect.Y = (int)(SelectRect.Y * initZoom);
+                rect.Width = (int)(SelectRect.Width * initZoom);
+                rect.Height = (int)(SelectRect.Height * initZoom);
                 // The light fill appears only while drawing or dragging a grip.
                 if (_mouseDown) {
                     if (Cursor.Equals(Cursors.Cross) || SizeGrip != SizeGrip.None) {
@@ -550,15 +561,15 @@ namespace CutImage {
                         temp.Y = (int)(rect2.Y * initZoom);
                         temp.Width = (int)(rect2.Width * initZoom);
                         temp.Height = (int)(rect2.Height * initZoom);
-                        Pen p = new Pen(Color.DarkRed, 2);
-                        g.DrawRectangle(p, temp);
+                        using (Pen p = new Pen(Color.DarkRed, 2))
+                            g.DrawRectangle(p, temp);
                     }
                     //框線
                     foreach (var tempLine in lsTempLine.Values) {
                         Point p1 = new Point((int)(tempLine.p0.X * initZoom), (int)(tempLine.p0.Y * initZoom));
                         Point p2 = new Point((int)(tempLine.p1.X * initZoom), (int)(tempLine.p1.Y * initZoom));
-                        Pen p = new Pen(Color.DarkRed, 2);
-                        g.DrawLine(p, p1, p2);
+                        using (Pen p = new Pen(Color.DarkRed, 2))
+                            g.DrawLine(p, p1, p2);
                     }
                 }
             }
@@ -572,8 +583,8 @@ namespace CutImage {
                 rect.Width = (int)(item.Value.Width * initZoom);
                 rect.Height = (int)(item.Value.Height * initZoom);
 
-                Pen pen = new Pen(Color.LimeGreen, 2);
-                pe.Graphics.DrawRectangle(pen, rect);
+                using (Pen pen = new Pen(Color.LimeGreen, 2))
+                    pe.Graphics.DrawRectangle(pen, rect);
                 //项目名
                 if (lsToDictionary.ContainsKey(item.Key)) {
                     DrawImageNameInfo(g, rect, lsToDictionary[item.Key].FrameName);
@@ -731,9 +742,9 @@ namespace CutImage {
             if (rect.Y < 0) return;
 
             // These are taken before SelectRect is replaced, so they measure against the previous
-            // selection.
-            int moveX = rect.X - _selectRect.X;
-            int moveY = rect.Y - _selectRect.Y;
+            // selection, in image coordinates as the regions are.
+            int moveX = (int)(rect.X / initZoom) - _selectRect.X;
+            int moveY = (int)(rect.Y / initZoom) - _selectRect.Y;
             
             // The drag anchor moves to the current point, so each SizeGrip.All offset is the step
             // since the last mouse move, not since the press.
@@ -944,7 +955,7 @@ namespace CutImage {
             foreach (KeyValuePair<string, Rectangle> kv in lsSelectRect) {
                 if (kv.Key.Equals(strUID)) {
                     SelectRect = kv.Value;
-                    _selectImageBounds = kv.Value;
+                    _selectImageBounds = new Rectangle((int)(kv.Value.X * initZoom), (int)(kv.Value.Y * initZoom), (int)(kv.Value.Width * initZoom), (int)(kv.Value.Height * initZoom));
                     _strGUID = kv.Key;
                     Invalidate();
                 }

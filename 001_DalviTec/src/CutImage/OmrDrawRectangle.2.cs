@@ -184,7 +184,7 @@ namespace CutImage
             if (SelectRect.Width != 0 && SelectRect.Height != 0)
             {
                 Rectangle rect = this.SelectRect;
-
+                rect.Offset(Offpos);
 
                 using (Pen pen1 = new Pen(Color.FromArgb(65, 173, 236), 2))
                 {
@@ -218,8 +218,9 @@ namespace CutImage
                     {
                         foreach (Rectangle end_point in SizeGripRectList.Values)
                         {
-                            end_point.Offset(Offpos);
-                            g.FillRectangle(brush, end_point);
+                            Rectangle grip = end_point;
+                            grip.Offset(Offpos);
+                            g.FillRectangle(brush, grip);
                         }
                     }
 
@@ -234,20 +235,20 @@ namespace CutImage
                 {
                     using (Pen pen2 = new Pen(Color.LimeGreen, 2))
                     {
-
-                        dic.Value.Offset(Offpos);
-                        pe.Graphics.DrawRectangle(pen2, dic.Value);
+                        Rectangle region = dic.Value;
+                        region.Offset(Offpos);
+                        pe.Graphics.DrawRectangle(pen2, region);
 
                         if (this.lsToDictionary.ContainsKey(dic.Key))
                         {
                             tbFrame mFrame = this.lsToDictionary[dic.Key];
-                            DrawImageNameInfo(g, dic.Value, mFrame.FrameName);
+                            DrawImageNameInfo(g, region, mFrame.FrameName);
                         }
 
                         if (this.dicObjectiveGrp.ContainsKey(dic.Key))
                         {
                             tbObjectiveGrp mObjectiveGrp = this.dicObjectiveGrp[dic.Key];
-                            DrawImageNameInfo(g, dic.Value, mObjectiveGrp.grpName);
+                            DrawImageNameInfo(g, region, mObjectiveGrp.grpName);
                         }
 
                         if (this.dicOption.ContainsKey(dic.Key))
@@ -256,7 +257,7 @@ namespace CutImage
 
                             if (mOption.isFirst.Equals(1))
                             {
-                                DrawOptionNameInfo(g, dic.Value, this.dicObjectQuts[mOption.QuestionsID].QuestionsName);
+                                DrawOptionNameInfo(g, region, this.dicObjectQuts[mOption.QuestionsID].QuestionsName);
                             }
                         }
                     }

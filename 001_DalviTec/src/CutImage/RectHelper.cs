@@ -95,7 +95,7 @@ namespace CutImage
                 Bitmap cloneBitmap1 = new Bitmap(img, new Size(img.Width, img.Height));
                 Bitmap cutImg = Cut(cloneBitmap1, rect);
                 cloneBitmap1.Dispose();
-                Bitmap cloneBitmap = MakeGrayscale3(cutImg);
+                using (Bitmap cloneBitmap = MakeGrayscale3(cutImg))
                 using (ImageScanner scanner = new ImageScanner())
                 {
                     //禁用所有解释器符号  
@@ -230,8 +230,9 @@ namespace CutImage
             g.DrawImage(original, new Rectangle(0, 0, original.Width, original.Height),
                0, 0, original.Width, original.Height, GraphicsUnit.Pixel, attributes);
 
-            //dispose the Graphics object
+            //dispose the Graphics object and the attributes
             g.Dispose();
+            attributes.Dispose();
             return newBitmap;
         }
 

@@ -48,7 +48,9 @@ namespace CutImageUnits
                 ls.InGreen = new IntRange(50, 240);
                 ls.InBlue = new IntRange(10, 210);
 
-                sourceImage = ls.Apply(sourceImage);
+                Bitmap edges = sourceImage;
+                sourceImage = ls.Apply(edges);
+                edges.Dispose();
 
                 Image<Gray, Byte> gray = new Image<Gray, Byte>(sourceImage);
                 Image<Gray, Byte> cannyEdges = new Image<Gray, Byte>(image.Width, image.Height);
@@ -108,6 +110,12 @@ namespace CutImageUnits
                 gray.Dispose();
                 cannyEdges.Dispose();
                 image.Dispose();
+                contours.Dispose();
+                // The grayscale copy is this method's own; the caller's bitmap is left open.
+                if (grayImage != bitmap)
+                {
+                    grayImage.Dispose();
+                }
 
             }
             catch (Exception)
@@ -130,7 +138,8 @@ namespace CutImageUnits
         {
             // Changes the given list in place and returns that same list. A box that contains
             // another one replaces it, and a box that only overlaps replaces a smaller one. A box
-            // inside an existing one is dropped. Boxes one pixel wide or high are ignored.
+            // inside an existing one is dropped, whatever else it overlaps. Boxes one pixel wide or
+            // high are ignored.
             if (rec.Width > 1 && rec.Height > 1)
             {
                 var rects = list.Where(p => p.IntersectsWith(rec) || rec.Contains(p) || p.Contains(rec)).ToArray();
@@ -138,7 +147,7 @@ namespace CutImageUnits
                 {
                     list.Add(rec);
                 }
-                else
+                else if (!rects.Any(p => p.Contains(rec)))
                 {
                     foreach (var o in rects)
                     {

@@ -43,10 +43,10 @@ namespace PellaVio.Units
                 return 0;
 
             int pos1 = 0;
-            int str1value = 0;
+            decimal str1value = 0;
 
             int pos2 = 0;
-            int str2value = 0;
+            decimal str2value = 0;
 
             // Set up two indexes to walk through the strings, comparing
             // identical-type chunks in succession
@@ -94,11 +94,11 @@ namespace PellaVio.Units
                 // If both of the current chunks are numeric, compare them
                 int result = 0;
                 // Digit runs compare by numeric value, so "007" and "7" count as equal and the
-                // next runs decide.
+                // next runs decide. Runs of up to 28 digits, such as date-time stamps, fit.
                 if (Char.IsDigit(result1[0]) && Char.IsDigit(result2[0]))
                 {
-                    str1value = Convert.ToInt32(result1.ToString());
-                    str2value = Convert.ToInt32(result2.ToString());
+                    str1value = Convert.ToDecimal(result1.ToString());
+                    str2value = Convert.ToDecimal(result2.ToString());
 
                     if (str1value < str2value) result = -1;
                     if (str1value > str2value) result = 1;
