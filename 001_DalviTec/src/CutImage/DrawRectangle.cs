@@ -520,12 +520,6 @@ namespace CutImage {
                     }
                 }
                 using (Pen pen = new Pen(Color.FromArgb(65, 173, 236), 2)) {
-                    if (isDraw) {
-                        rect.X = (int)(SelectRect.X * initZoom);
-                        rect.Y = (int)(SelectRect.Y * initZoom);
-                        rect.Width = (int)(SelectRect.Width * initZoom);
-                        rect.Height = (int)(SelectRect.Height * initZoom);
-                    }
                     g.DrawRectangle(pen, rect);
 
                     //項目名
