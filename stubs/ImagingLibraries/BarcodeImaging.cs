@@ -1,4 +1,4 @@
-// Stand-in for the BarcodeImaging page scanner that RectHelper.ImageBarcode1 calls as its
+// Stand-in for the BarcodeImaging page scanner that RectHelper.ImageBarcodeFallback calls as its
 // fallback. It hands the reading on to ZXing.Net.
 using System.Collections;
 using System.Drawing;

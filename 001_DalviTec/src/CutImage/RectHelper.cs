@@ -56,13 +56,11 @@ namespace CutImage
         /// </summary>
         public static Rectangle GetRectByModels(Object obj, Point p)
         {
-            Rectangle rect =  new Rectangle((int)int.Parse(obj.GetType().GetProperty("X").
+            return new Rectangle(int.Parse(obj.GetType().GetProperty("X").
         GetValue(obj, null).ToString()) + p.X,
-        (int)int.Parse(obj.GetType().GetProperty("Y").GetValue(obj, null).ToString()) + p.Y,
-        (int)int.Parse(obj.GetType().GetProperty("Width").GetValue(obj, null).ToString()),
-        (int)int.Parse(obj.GetType().GetProperty("Height").GetValue(obj, null).ToString()));
-
-            return rect;
+        int.Parse(obj.GetType().GetProperty("Y").GetValue(obj, null).ToString()) + p.Y,
+        int.Parse(obj.GetType().GetProperty("Width").GetValue(obj, null).ToString()),
+        int.Parse(obj.GetType().GetProperty("Height").GetValue(obj, null).ToString()));
         }
 
         /// <summary>
@@ -72,19 +70,18 @@ namespace CutImage
         public static Rectangle GetRectByModels(Object main, Object obj, Point p)
         {
 
-            Rectangle rect = new Rectangle((int)int.Parse(main.GetType().GetProperty("X").GetValue(main, null).ToString()) +
-                (int)int.Parse(obj.GetType().GetProperty("X").
+            return new Rectangle(int.Parse(main.GetType().GetProperty("X").GetValue(main, null).ToString()) +
+                int.Parse(obj.GetType().GetProperty("X").
         GetValue(obj, null).ToString()) + p.X,
-        (int)int.Parse(main.GetType().GetProperty("Y").GetValue(main, null).ToString()) +
-        (int)int.Parse(obj.GetType().GetProperty("Y").GetValue(obj, null).ToString()) + p.Y,
-        (int)int.Parse(obj.GetType().GetProperty("Width").GetValue(obj, null).ToString()),
-        (int)int.Parse(obj.GetType().GetProperty("Height").GetValue(obj, null).ToString()));
-            return rect;
+        int.Parse(main.GetType().GetProperty("Y").GetValue(main, null).ToString()) +
+        int.Parse(obj.GetType().GetProperty("Y").GetValue(obj, null).ToString()) + p.Y,
+        int.Parse(obj.GetType().GetProperty("Width").GetValue(obj, null).ToString()),
+        int.Parse(obj.GetType().GetProperty("Height").GetValue(obj, null).ToString()));
         }
 
         /// <summary>
         /// Tries ZBar on a grayscale crop, then the same crop turned 270 degrees, then falls back
-        /// to ImageBarcode1. Returns the first symbol's text, or null if nothing is found or
+        /// to ImageBarcodeFallback. Returns the first symbol's text, or null if nothing is found or
         /// anything throws.
         /// </summary>
         public static string ImageBarcode(Image img, Rectangle rect)
@@ -92,10 +89,10 @@ namespace CutImage
             try
             {
                 // The crop is taken from a copy of img, so img itself is left untouched.
-                Bitmap cloneBitmap1 = new Bitmap(img, new Size(img.Width, img.Height));
-                Bitmap cutImg = Cut(cloneBitmap1, rect);
-                cloneBitmap1.Dispose();
-                using (Bitmap cloneBitmap = MakeGrayscale3(cutImg))
+                Bitmap cloneBitmap = new Bitmap(img, new Size(img.Width, img.Height));
+                Bitmap cutImg = Cut(cloneBitmap, rect);
+                cloneBitmap.Dispose();
+                using (Bitmap grayBitmap = MakeGrayscale(cutImg))
                 using (ImageScanner scanner = new ImageScanner())
                 {
                     //禁用所有解释器符号  
@@ -104,8 +101,7 @@ namespace CutImage
                     scanner.SetConfiguration(SymbolType.CODE39, Config.ENABLE, 1);
                     scanner.SetConfiguration(SymbolType.CODE128, Config.ENABLE, 1);
 
-                    List<Symbol> symbols = new List<Symbol>();
-                    symbols = scanner.Scan(cloneBitmap);
+                    List<Symbol> symbols = scanner.Scan(grayBitmap);
                     if (symbols != null && symbols.Count > 0)
                     {   
                         cutImg.Dispose();
@@ -115,8 +111,8 @@ namespace CutImage
                     {
                         // RotateFlip changes the grayscale copy in place, so the second scan sees
                         // the rotated image while cutImg keeps its original orientation.
-                        cloneBitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
-                        symbols = scanner.Scan(cloneBitmap);
+                        grayBitmap.RotateFlip(RotateFlipType.Rotate270FlipNone);
+                        symbols = scanner.Scan(grayBitmap);
                         if (symbols != null && symbols.Count > 0)
                         {
                             cutImg.Dispose();
@@ -124,19 +120,15 @@ namespace CutImage
                         }
                         else
                         {
-                            // cutImg is handed over here and ImageBarcode1 disposes it.
-                            string strBar = ImageBarcode1(cutImg);
-                            return strBar;
+                            // cutImg is handed over here and ImageBarcodeFallback disposes it.
+                            return ImageBarcodeFallback(cutImg);
                         }
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return null;
-            }
-            finally
-            {
             }
         }
 
@@ -144,7 +136,7 @@ namespace CutImage
         /// Takes ownership of the bitmap and disposes it on every path except an exception. The
         /// order is ZXing, then a full-page scan, then ZXing on a 90 degree rotation.
         /// </summary>
-        public static string ImageBarcode1(Bitmap cloneBitmap)
+        public static string ImageBarcodeFallback(Bitmap cloneBitmap)
         {
             BarcodeReader reader = new BarcodeReader();
             try
@@ -157,15 +149,15 @@ namespace CutImage
                 }
                 else
                 {
-                    ArrayList ial = new ArrayList();
+                    ArrayList codes = new ArrayList();
                     int DPIh = 100;
-                    // The results go into ial as strings, and the cast in the join below depends
+                    // The results go into codes as strings, and the cast in the join below depends
                     // on that.
-                    BarcodeImaging.FullScanPage(ref ial, cloneBitmap, DPIh);
-                    if (ial.Count > 0)
+                    BarcodeImaging.FullScanPage(ref codes, cloneBitmap, DPIh);
+                    if (codes.Count > 0)
                     {
                         cloneBitmap.Dispose();
-                        string strCode = string.Join("", (string[])ial.ToArray(typeof(string)));
+                        string strCode = string.Join("", (string[])codes.ToArray(typeof(string)));
                         // The codes are joined in the order found and then every Latin letter is
                         // removed, so only digits and symbols are returned.
                         return Regex.Replace(strCode, "[a-z]", "", RegexOptions.IgnoreCase);
@@ -186,13 +178,9 @@ namespace CutImage
                     }
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return null;
-            }
-            finally
-            {
-
             }
         }
 
@@ -200,7 +188,7 @@ namespace CutImage
         /// Draws the bitmap through a colour matrix so each of R, G and B becomes 0.3R + 0.59G +
         /// 0.11B, which keeps alpha and gives a gray image of the same size.
         /// </summary>
-        public static Bitmap MakeGrayscale3(Bitmap original)
+        public static Bitmap MakeGrayscale(Bitmap original)
         {
             //create a blank bitmap the same size as original
             Bitmap newBitmap = new Bitmap(original.Width, original.Height);
@@ -243,13 +231,8 @@ namespace CutImage
         public static Rectangle ImageBoundsToRect(Rectangle bounds)
         {
             Rectangle rect = bounds;
-            int nx = 0;
-            int ny = 0;
-
-            nx = Math.Min(rect.X, rect.Right);
-            ny = Math.Min(rect.Y, rect.Bottom);
-            rect.X = nx;
-            rect.Y = ny;
+            rect.X = Math.Min(rect.X, rect.Right);
+            rect.Y = Math.Min(rect.Y, rect.Bottom);
 
             rect.Width = Math.Max(1, Math.Abs(rect.Width));
             rect.Height = Math.Max(1, Math.Abs(rect.Height));
