@@ -401,24 +401,24 @@ namespace CutImage {
                             case 5:
                                 frmObjective frmRead = new frmObjective();
                                 frmRead._Frame = lsToDictionary[_strGUID];
-                                Bitmap _image5 = new Bitmap(Image, Image.Size);
-                                Bitmap _rectImage5 = RectHelper.Cut(_image5, _selectRect);
-                                _image5.Dispose();
-                                frmRead.image = _rectImage5;
+                                Bitmap _imageRead = new Bitmap(Image, Image.Size);
+                                Bitmap _rectImageRead = RectHelper.Cut(_imageRead, _selectRect);
+                                _imageRead.Dispose();
+                                frmRead.image = _rectImageRead;
                                 frmRead.ShowDialog();
                                 frmRead.Dispose();
-                                _rectImage5.Dispose();
+                                _rectImageRead.Dispose();
                                 break;
                             case 7:
                                 frmChooseDo frmBox = new frmChooseDo();
                                 frmBox._Frame = lsToDictionary[_strGUID];
-                                Bitmap _image4 = new Bitmap(Image, Image.Size);
-                                Bitmap _rectImage4 = RectHelper.Cut(_image4, _selectRect);
-                                _image4.Dispose();
-                                frmBox.image = _rectImage4;
+                                Bitmap _imageBox = new Bitmap(Image, Image.Size);
+                                Bitmap _rectImageBox = RectHelper.Cut(_imageBox, _selectRect);
+                                _imageBox.Dispose();
+                                frmBox.image = _rectImageBox;
                                 frmBox.ShowDialog();
                                 frmBox.Dispose();
-                                _rectImage4.Dispose();
+                                _rectImageBox.Dispose();
                                 break;
                         }
                     }
@@ -633,20 +633,18 @@ namespace CutImage {
         }
         //群通名稱資訊
         private void DrawImageNameInfo(Graphics g, Rectangle rect, string name) {
-            string info = name;
-            Size s = TextRenderer.MeasureText(info, TextFont);
+            Size s = TextRenderer.MeasureText(name, TextFont);
 
             int x = rect.X + 2;
             int y = rect.Y - s.Height - 2;
             Rectangle info_rect = new Rectangle(x, y, s.Width, s.Height);
             g.FillRectangle(Brushes.Black, info_rect);
 
-            TextRenderer.DrawText(g, info, TextFont, info_rect, Color.White);
+            TextRenderer.DrawText(g, name, TextFont, info_rect, Color.White);
         }
         //选项名稱訊息
         private void DrawOptionNameInfo(Graphics g, Rectangle rect, string name, int IsVertical) {
-            string info = name;
-            Size s = TextRenderer.MeasureText(info, TextFont);
+            Size s = TextRenderer.MeasureText(name, TextFont);
             Rectangle thisRect = new Rectangle(this.Location, this.Size);
 
             int x;
@@ -661,7 +659,7 @@ namespace CutImage {
             Rectangle info_rect = new Rectangle(x, y, s.Width, s.Height);
             g.FillRectangle(Brushes.Black, info_rect);
 
-            TextRenderer.DrawText(g, info, TextFont, info_rect, Color.White);
+            TextRenderer.DrawText(g, name, TextFont, info_rect, Color.White);
         }
         /// <summary>
         /// The box runs from the press point to the current point in control coordinates and is
@@ -775,12 +773,12 @@ namespace CutImage {
         /// </summary>
         private void ChangeOptionImageRect(String key, int moveX, int moveY) {
             String colID = dicOption[key].colID;
-            String quessID = dicObjectQuts[dicOption[key].QuestionsID].QuestionsID;
-            if (dicObjectQuts[quessID].IsVertical.Equals(0)) {
+            String quesID = dicObjectQuts[dicOption[key].QuestionsID].QuestionsID;
+            if (dicObjectQuts[quesID].IsVertical.Equals(0)) {
                 dicCols[colID].X = _selectRect.X - dicObjectiveGrp[dicOption[key].grpID].X;
-                dicObjectQuts[quessID].Y = _selectRect.Y - dicObjectiveGrp[dicOption[key].grpID].Y;
+                dicObjectQuts[quesID].Y = _selectRect.Y - dicObjectiveGrp[dicOption[key].grpID].Y;
             } else {
-                dicObjectQuts[quessID].X = _selectRect.X - dicObjectiveGrp[dicOption[key].grpID].X;
+                dicObjectQuts[quesID].X = _selectRect.X - dicObjectiveGrp[dicOption[key].grpID].X;
                 dicCols[colID].Y = _selectRect.Y - dicObjectiveGrp[dicOption[key].grpID].Y;
             }
             // Every other option takes the selected option's width and height, not only those in
@@ -815,14 +813,14 @@ namespace CutImage {
                     if (kv.Value.colID.Equals(colID) && !kv.Key.Equals(key)) {
                         rect.X = _selectRect.X;
                     }
-                    if (kv.Value.QuestionsID.Equals(quessID) && !kv.Key.Equals(key)) {
+                    if (kv.Value.QuestionsID.Equals(quesID) && !kv.Key.Equals(key)) {
                         rect.Y = _selectRect.Y;
                     }
                 } else {
                     if (kv.Value.colID.Equals(colID) && !kv.Key.Equals(key)) {
                         rect.Y = _selectRect.Y;
                     }
-                    if (kv.Value.QuestionsID.Equals(quessID) && !kv.Key.Equals(key)) {
+                    if (kv.Value.QuestionsID.Equals(quesID) && !kv.Key.Equals(key)) {
                         rect.X = _selectRect.X;
                     }
                 }

@@ -89,15 +89,15 @@ namespace CutImage
                 // is skipped, even under another key.
                 if (this.Cursor != Cursors.Cross && this.SizeGrip == SizeGrip.None)
                 {
-                    foreach (var dic in lsSelectRect)
+                    foreach (var kv in lsSelectRect)
                     {
-                        if (!dic.Value.Equals(this.SelectRect))
+                        if (!kv.Value.Equals(this.SelectRect))
                         {
-                            if (dic.Value.Contains(e.Location))
+                            if (kv.Value.Contains(e.Location))
                             {
-                                this.SelectRect = dic.Value;
-                                _selectImageBounds = dic.Value;
-                                this._strGUID = dic.Key;
+                                this.SelectRect = kv.Value;
+                                _selectImageBounds = kv.Value;
+                                this._strGUID = kv.Key;
                                 SetSizeGrip(e.Location);
                             }
                         }
@@ -186,9 +186,9 @@ namespace CutImage
                 Rectangle rect = this.SelectRect;
                 rect.Offset(Offpos);
 
-                using (Pen pen1 = new Pen(Color.FromArgb(65, 173, 236), 2))
+                using (Pen pen = new Pen(Color.FromArgb(65, 173, 236), 2))
                 {
-                    g.DrawRectangle(pen1, rect);
+                    g.DrawRectangle(pen, rect);
 
                     if (this.lsToDictionary.ContainsKey(this.strGUID))
                     {
@@ -216,44 +216,44 @@ namespace CutImage
 
                     using (System.Drawing.SolidBrush brush = new SolidBrush(Color.FromArgb(24, 142, 206)))
                     {
-                        foreach (Rectangle end_point in SizeGripRectList.Values)
+                        foreach (Rectangle gripRect in SizeGripRectList.Values)
                         {
-                            Rectangle grip = end_point;
+                            Rectangle grip = gripRect;
                             grip.Offset(Offpos);
                             g.FillRectangle(brush, grip);
                         }
                     }
 
-                    lsTempRect.ForEach(temp => { using (Pen pen = new Pen(Color.DarkRed, 2)) { temp.Offset(Offpos); g.DrawRectangle(pen, temp); } });
+                    lsTempRect.ForEach(temp => { using (Pen p = new Pen(Color.DarkRed, 2)) { temp.Offset(Offpos); g.DrawRectangle(p, temp); } });
                 }
             }
 
 
-            foreach (var dic in lsSelectRect)
+            foreach (var kv in lsSelectRect)
             {
-                if (!dic.Value.Equals(this.SelectRect))
+                if (!kv.Value.Equals(this.SelectRect))
                 {
-                    using (Pen pen2 = new Pen(Color.LimeGreen, 2))
+                    using (Pen pen = new Pen(Color.LimeGreen, 2))
                     {
-                        Rectangle region = dic.Value;
+                        Rectangle region = kv.Value;
                         region.Offset(Offpos);
-                        pe.Graphics.DrawRectangle(pen2, region);
+                        pe.Graphics.DrawRectangle(pen, region);
 
-                        if (this.lsToDictionary.ContainsKey(dic.Key))
+                        if (this.lsToDictionary.ContainsKey(kv.Key))
                         {
-                            tbFrame mFrame = this.lsToDictionary[dic.Key];
+                            tbFrame mFrame = this.lsToDictionary[kv.Key];
                             DrawImageNameInfo(g, region, mFrame.FrameName);
                         }
 
-                        if (this.dicObjectiveGrp.ContainsKey(dic.Key))
+                        if (this.dicObjectiveGrp.ContainsKey(kv.Key))
                         {
-                            tbObjectiveGrp mObjectiveGrp = this.dicObjectiveGrp[dic.Key];
+                            tbObjectiveGrp mObjectiveGrp = this.dicObjectiveGrp[kv.Key];
                             DrawImageNameInfo(g, region, mObjectiveGrp.grpName);
                         }
 
-                        if (this.dicOption.ContainsKey(dic.Key))
+                        if (this.dicOption.ContainsKey(kv.Key))
                         {
-                            tbOption mOption = this.dicOption[dic.Key];
+                            tbOption mOption = this.dicOption[kv.Key];
 
                             if (mOption.isFirst.Equals(1))
                             {
@@ -315,28 +315,26 @@ namespace CutImage
 
         private void DrawImageNameInfo(Graphics g, Rectangle rect, string name)
         {
-            string text = name;
-            Size textSize = TextRenderer.MeasureText(text, TextFont);
+            Size textSize = TextRenderer.MeasureText(name, TextFont);
             int X = rect.X + 2;
             // The label's bottom sits 2 px above the region's top edge. Near the top of the
             // control it falls outside the control and is not seen.
             int Y = rect.Y - textSize.Height - 2;
             Rectangle textRect = new Rectangle(X, Y, textSize.Width, textSize.Height);
             g.FillRectangle(Brushes.Black, textRect);
-            TextRenderer.DrawText(g, text, TextFont, textRect, Color.White);
+            TextRenderer.DrawText(g, name, TextFont, textRect, Color.White);
         }
 
         private void DrawOptionNameInfo(Graphics g, Rectangle rect, string name)
         {
-            string text = name;
-            Size textSize = TextRenderer.MeasureText(text, TextFont);
+            Size textSize = TextRenderer.MeasureText(name, TextFont);
             // The question label sits 70 px left of the option and is cut off when the option lies
             // closer than that to the left edge.
             int X = rect.X - 70;
             int Y = rect.Y - 2;
             Rectangle textRect = new Rectangle(X, Y, textSize.Width, textSize.Height);
             g.FillRectangle(Brushes.Black, textRect);
-            TextRenderer.DrawText(g, text, TextFont, textRect, Color.White);
+            TextRenderer.DrawText(g, name, TextFont, textRect, Color.White);
         }
 
         /// <summary>
@@ -425,9 +423,7 @@ namespace CutImage
 
             // The entry found for the current selection is removed here and comes back on
             // mouse-up, so during a drag the selection is painted only through SelectRect.
-            string str = RectHelper.getKey(lsSelectRect, this.SelectRect);
-
-            lsSelectRect.Remove(str);
+            lsSelectRect.Remove(RectHelper.getKey(lsSelectRect, this.SelectRect));
 
             this.SelectRect = RectHelper.ImageBoundsToRect(rect);
 
@@ -525,17 +521,17 @@ namespace CutImage
         /// </summary>
         private void ChangeChildImageRect(string key)
         {
-            foreach (var chile in dicOption)
+            foreach (var child in dicOption)
             {
-                if (chile.Value.grpID.Equals(key))
+                if (child.Value.grpID.Equals(key))
                 {
-                    Rectangle newRect = lsSelectRect[chile.Key];
+                    Rectangle newRect = lsSelectRect[child.Key];
 
-                    newRect.X = this._selectRect.X + chile.Value.X;
-                    newRect.Y = this._selectRect.Y + chile.Value.Y;
+                    newRect.X = this._selectRect.X + child.Value.X;
+                    newRect.Y = this._selectRect.Y + child.Value.Y;
 
-                    lsSelectRect.Remove(chile.Key);
-                    lsSelectRect.Add(chile.Key, newRect);
+                    lsSelectRect.Remove(child.Key);
+                    lsSelectRect.Add(child.Key, newRect);
                 }
             }
         }
@@ -636,13 +632,13 @@ namespace CutImage
         public Rectangle selectRect(string strUID)
         {
             // An unknown ID leaves the selection as it was, and that selection is returned.
-            foreach (KeyValuePair<string, Rectangle> dic in lsSelectRect)
+            foreach (KeyValuePair<string, Rectangle> kv in lsSelectRect)
             {
-                if (dic.Key.Equals(strUID))
+                if (kv.Key.Equals(strUID))
                 {
-                    this.SelectRect = dic.Value;
-                    _selectImageBounds = dic.Value;
-                    this._strGUID = dic.Key;
+                    this.SelectRect = kv.Value;
+                    _selectImageBounds = kv.Value;
+                    this._strGUID = kv.Key;
                     this.Invalidate();
                 }
             }
@@ -657,24 +653,24 @@ namespace CutImage
             // Groups are stored in absolute control coordinates and options relative to their
             // group. A column's X and a question's Y end up with the value from the last of their
             // options visited. Frames are not written back.
-            foreach (var dic in lsSelectRect)
+            foreach (var kv in lsSelectRect)
             {
-                if (dicObjectiveGrp.ContainsKey(dic.Key))
+                if (dicObjectiveGrp.ContainsKey(kv.Key))
                 {
-                    dicObjectiveGrp[dic.Key].X = dic.Value.X;
-                    dicObjectiveGrp[dic.Key].Y = dic.Value.Y;
-                    dicObjectiveGrp[dic.Key].Width = dic.Value.Width;
-                    dicObjectiveGrp[dic.Key].Height = dic.Value.Height;
+                    dicObjectiveGrp[kv.Key].X = kv.Value.X;
+                    dicObjectiveGrp[kv.Key].Y = kv.Value.Y;
+                    dicObjectiveGrp[kv.Key].Width = kv.Value.Width;
+                    dicObjectiveGrp[kv.Key].Height = kv.Value.Height;
                 }
-                else if (dicOption.ContainsKey(dic.Key))
+                else if (dicOption.ContainsKey(kv.Key))
                 {
-                    dicOption[dic.Key].X = dic.Value.X - dicObjectiveGrp[dicOption[dic.Key].grpID].X;
-                    dicOption[dic.Key].Y = dic.Value.Y - dicObjectiveGrp[dicOption[dic.Key].grpID].Y;
-                    dicOption[dic.Key].Width = dic.Value.Width;
-                    dicOption[dic.Key].Height = dic.Value.Height;
+                    dicOption[kv.Key].X = kv.Value.X - dicObjectiveGrp[dicOption[kv.Key].grpID].X;
+                    dicOption[kv.Key].Y = kv.Value.Y - dicObjectiveGrp[dicOption[kv.Key].grpID].Y;
+                    dicOption[kv.Key].Width = kv.Value.Width;
+                    dicOption[kv.Key].Height = kv.Value.Height;
 
-                    dicCols[dicOption[dic.Key].colID].X = dic.Value.X - dicObjectiveGrp[dicOption[dic.Key].grpID].X;
-                    dicObjectQuts[dicOption[dic.Key].QuestionsID].Y = dic.Value.Y - dicObjectiveGrp[dicOption[dic.Key].grpID].Y;
+                    dicCols[dicOption[kv.Key].colID].X = kv.Value.X - dicObjectiveGrp[dicOption[kv.Key].grpID].X;
+                    dicObjectQuts[dicOption[kv.Key].QuestionsID].Y = kv.Value.Y - dicObjectiveGrp[dicOption[kv.Key].grpID].Y;
                 }
             }
         }
@@ -682,8 +678,7 @@ namespace CutImage
         private void CmsSelectedItem(object sender, EventArgs e)
         {
             // The item shows the frame's name; its Name holds the FrameID that keys the region.
-            string text = ((ToolStripItemClickedEventArgs)e).ClickedItem.Name;
-            selectRect(text);
+            selectRect(((ToolStripItemClickedEventArgs)e).ClickedItem.Name);
         }
 
         #endregion

@@ -61,7 +61,7 @@ namespace CutImage
         private Size _size;
         private List<int> _lsX;
         private List<int> _lsY;
-        private static readonly Font TextFont = new Font("Times New Roman", 12, FontStyle.Bold, GraphicsUnit.Point, ((byte)(0)));
+        private static readonly Font TextFont = new Font("Times New Roman", 12, FontStyle.Bold, GraphicsUnit.Point, 0);
         private Point _Offpos = new Point();
 
         /// <summary>
