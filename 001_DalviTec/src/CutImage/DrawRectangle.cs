@@ -751,12 +751,12 @@ namespace CutImage {
             // 100 is stored as 200.
             SelectRect = RectHelper.ImageBoundsToRect(rect);
 
-            Rectangle rectControl = SelectRect;
-            rectControl.X = (int)(SelectRect.X / initZoom);
-            rectControl.Y = (int)(SelectRect.Y / initZoom);
-            rectControl.Width = (int)(SelectRect.Width / initZoom);
-            rectControl.Height = (int)(SelectRect.Height / initZoom);
-            SelectRect = rectControl;
+            Rectangle rectImage = SelectRect;
+            rectImage.X = (int)(SelectRect.X / initZoom);
+            rectImage.Y = (int)(SelectRect.Y / initZoom);
+            rectImage.Width = (int)(SelectRect.Width / initZoom);
+            rectImage.Height = (int)(SelectRect.Height / initZoom);
+            SelectRect = rectImage;
 
             if (dicOption.ContainsKey(_strGUID)) {
                 ChangeOptionImageRect(_strGUID, moveX, moveY);
