@@ -29,7 +29,7 @@ namespace DalviTec
             try
             {
                 _httpClient = new HttpClient();
-                _httpClient.Timeout = (TimeSpan.FromMinutes(30));
+                _httpClient.Timeout = TimeSpan.FromMinutes(30);
                 _httpClient.BaseAddress = new Uri(AppSetingFun.GetAppConfig("svrPath"));
                 _httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + userToken.access_token);
                 HttpResponseMessage resp = null;
@@ -69,7 +69,7 @@ namespace DalviTec
             try
             {
                 _httpClient = new HttpClient();
-                _httpClient.Timeout = (TimeSpan.FromMinutes(30));
+                _httpClient.Timeout = TimeSpan.FromMinutes(30);
                 _httpClient.BaseAddress = new Uri(AppSetingFun.GetAppConfig("svrPath"));
                 // The bearer token comes from the access_token entry in the config file.
                 _httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + AppSetingFun.GetAppConfig("access_token"));
@@ -101,7 +101,7 @@ namespace DalviTec
                 // Sends obj as a UTF-8 JSON body.
                 HttpContent content = new StringContent(JsonConvert.SerializeObject(obj), Encoding.UTF8, "application/json");
                 _httpClient = new HttpClient();
-                _httpClient.Timeout = (TimeSpan.FromMinutes(30));
+                _httpClient.Timeout = TimeSpan.FromMinutes(30);
                 _httpClient.BaseAddress = new Uri(AppSetingFun.GetAppConfig("svrPath"));
                 _httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + AppSetingFun.GetAppConfig("access_token"));
                 HttpResponseMessage resp = _httpClient.PostAsync(apiName, content).Result;
@@ -135,13 +135,13 @@ namespace DalviTec
             {
 
                 _httpClient = new HttpClient();
-                _httpClient.Timeout = (TimeSpan.FromMinutes(30));
+                _httpClient.Timeout = TimeSpan.FromMinutes(30);
                 _httpClient.BaseAddress = new Uri(AppSetingFun.GetAppConfig("svrPath"));
                 _httpClient.DefaultRequestHeaders.Add("Authorization", "Bearer " + AppSetingFun.GetAppConfig("access_token"));
                 return _httpClient.GetStreamAsync(apiName).Result;
 
             }
-            catch (Exception ex)
+            catch (Exception)
             {
                 return null;
             }
@@ -156,10 +156,9 @@ namespace DalviTec
         {
             try
             {
-                string resultJson = AppSetingFun.GetAppConfig("svrPath").AppendPathSegment(apiName)
+                return AppSetingFun.GetAppConfig("svrPath").AppendPathSegment(apiName)
                         .WithOAuthBearerToken(AppSetingFun.GetAppConfig("access_token"))
                         .PostJsonAsync(obj).ReceiveString().Result;
-                return resultJson;
             }
             catch (Exception ex)
             {

@@ -44,9 +44,7 @@ namespace DalviTec.Domain
                     _httpClient.Dispose();
                     res.Dispose();
 
-                    string message = TxtToJson.GetJson<retMsg>(rt);
-
-                    return message;
+                    return TxtToJson.GetJson<retMsg>(rt);
                 }
             }
             catch (Exception ex)

@@ -34,7 +34,7 @@ namespace DalviTec.Domain
         {
             long i = 1;
             foreach (byte b in uid.ToByteArray())
-                i *= ((int)b + 1);
+                i *= (b + 1);
 
             // Subtracting the current ticks makes the result depend on the call time as well as
             // the Guid.
