@@ -53,13 +53,13 @@ namespace CutImageUnits
                 edges.Dispose();
 
                 Image<Gray, Byte> gray = new Image<Gray, Byte>(sourceImage);
-                Image<Gray, Byte> cannyEdges = new Image<Gray, Byte>(image.Width, image.Height);
+                Image<Gray, Byte> hierarchy = new Image<Gray, Byte>(image.Width, image.Height);
 
                 // Canny writes its result back into gray, so the contours are found on the edge
                 // map and not on the levelled image.
                 CvInvoke.Canny(gray, gray, 120, 180, 3, false);
                 VectorOfVectorOfPoint contours = new VectorOfVectorOfPoint();
-                CvInvoke.FindContours(gray, contours, cannyEdges, RetrType.External, ChainApproxMethod.ChainApproxSimple);
+                CvInvoke.FindContours(gray, contours, hierarchy, RetrType.External, ChainApproxMethod.ChainApproxSimple);
 
                 List<Rectangle> list = new List<Rectangle>();
                 List<Rectangle> combineList = new List<Rectangle>();
@@ -108,7 +108,7 @@ namespace CutImageUnits
 
                 sourceImage.Dispose();
                 gray.Dispose();
-                cannyEdges.Dispose();
+                hierarchy.Dispose();
                 image.Dispose();
                 contours.Dispose();
                 // The grayscale copy is this method's own; the caller's bitmap is left open.
